@@ -854,14 +854,14 @@ namespace GrimrockModelToolkit
                 return;
             }
 
-            int axis = comboBoxAnimRotateAxis.SelectedIndex;
+            int axis = comboBoxAnimRotatePosAxis.SelectedIndex;
             float rotation = 0.0f;
             if (axis < 0 || axis > 2)
             {
                 return;
             }
 
-            if (!float.TryParse(textBoxAnimRotationAmount.Text, out rotation))
+            if (!float.TryParse(textBoxAnimRotatePosAmount.Text, out rotation))
             {
                 return;
             }

@@ -167,10 +167,8 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                                 meshMat = inModel.Materials[mesh.MaterialIndex];
                             GrimModelMeshSegment meshSegment = new GrimModelMeshSegment();
                             meshSegment.Material = meshMat != null && meshMat.HasName ? StringRemoveSpecialChars(meshMat.Name) : StringRemoveSpecialChars(mesh.Name);
-                            // FirstIndex is set from the vertex offset, not from the number of
-                            // indices written so far. The two differ once an earlier mesh has a
-                            // vertex count different from three times its face count.
-                            meshSegment.FirstIndex = (int)currentIndex;
+                            // FirstIndex is the number of indices written before this mesh.
+                            meshSegment.FirstIndex = indices.Count;
                             meshSegment.TriCount = mesh.FaceCount;
 
 

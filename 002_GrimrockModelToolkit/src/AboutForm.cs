@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+namespace GrimrockModelToolkit
+{
+    public partial class AboutForm : Form
+    {
+        public AboutForm()
+        {
+            InitializeComponent();
+            labelVersion.Text = "Version " + Application.ProductVersion;
+        }
+    }
+}
