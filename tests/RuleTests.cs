@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Grim3d;
+using GrimrockModelToolkit.FileFormats.Assimp;
+using GrimrockModelToolkit.FileFormats.Obj;
+using GrimrockModelToolkit.Properties;
+using Xunit;
+
+namespace GrimrockModelToolkit.Tests
+{
+    /// <summary>
+    /// The rules the toolkit's jobs rest on: undo steps, the material library, the OBJ and
+    /// Assimp bridges.
+    /// </summary>
+    public class RuleTests
+    {
+        static GrimModel Named(string name)
+        {
+            GrimModel model = new GrimModel();
+            model.AddNode(new GrimModelNode(name, new GrimMat4x3(), -1, null));
+            return model;
+        }
+
+        [Fact]
+        public void UndoRedoKeepOrderCaptionsAndCopies()
+        {
+            GMUndoManager<GrimModel> undo = new GMUndoManager<GrimModel>();
+            int changes = 0;
+            undo.StateChangedEvent += delegate { changes++; };
+            Assert.Null(undo.RevertToLoadedItem());
+
+            GrimModel loaded = Named("a");
+            undo.LoadItem(loaded);
+            loaded.Nodes[0].Name = "edited after load";
+            undo.AddItem(Named("b"), "to b");
+            undo.AddItem(Named("c"), "to c");
+            Assert.Equal(2, undo.GetUndoStepCount());
+            Assert.Equal("to c", undo.GetLastUndoStepDescription());
+
+            Assert.Null(undo.Undo(3));
+            GrimModel back = undo.Undo(2);
+            Assert.Equal("a", back.Nodes[0].Name);
+            Assert.Equal("to b", undo.GetNextRedoStepDescription());
+            back.Nodes[0].Name = "x";
+            Assert.Equal("b", undo.Redo(1).Nodes[0].Name);
+            Assert.Equal("a", undo.Undo(1).Nodes[0].Name);
+
+            // a new step drops the steps that could be redone
+            undo.AddItem(Named("d"), "to d");
+            Assert.Equal(0, undo.GetRedoStepCount());
+            Assert.Null(undo.Redo(1));
+            Assert.Equal("a", undo.RevertToLoadedItem().Nodes[0].Name);
+            Assert.Equal(0, undo.GetUndoStepCount());
+            Assert.Equal(8, changes);
+        }
+
+        [Fact]
+        public void MaterialLibraryReadsEveryDefinitionThenTheTemporaryOnes()
+        {
+            string pack = Ui.TempDir(), dungeon = Ui.TempDir();
+            Directory.CreateDirectory(Path.Combine(pack, "scripts"));
+            File.WriteAllText(Path.Combine(pack, "scripts", "materials.lua"),
+                "-- materials\ndefineMaterial{\n  name = \"wall\",\n  diffuseMap = \"assets/textures/wall_dif.tga\",\n  glossiness = 20,\n}\n" +
+                "defineObject{ name = \"not_a_material\" }\ndefineMaterial{ diffuseMap = \"a.tga\", name = \"floor\" }\n");
+            File.WriteAllText(Path.Combine(dungeon, "mod.lua"), "defineMaterial{ name = \"plain\" }");
+            File.WriteAllText(Path.Combine(dungeon, "notes.txt"), "defineMaterial{ name = \"ignored\" }");
+            GMToolkit toolkit = new GMToolkit();
+            toolkit.TempMaterials.Add(new GrimMaterial("temp"));
+            Settings.Default.AssetPackPath = pack;
+            Settings.Default.DungeonPath = dungeon;
+            toolkit.ReloadMaterials();
+            Assert.Equal(new[] { "wall", "floor", "plain", "temp" }, toolkit.MaterialList.Select(m => m.Name));
+            Assert.Equal("assets/textures/wall_dif.tga", toolkit.MaterialList[0].DiffuseMap);
+            Assert.Equal("a.tga", toolkit.MaterialList[1].DiffuseMap);
+            Assert.Null(toolkit.MaterialList[2].DiffuseMap);
+
+            Settings.Default.DungeonPath = Path.Combine(dungeon, "missing");
+            toolkit.ReloadMaterials();
+            Assert.Equal(3, toolkit.MaterialList.Count);
+            Settings.Default.DungeonPath = "";
+        }
+
+        [Fact]
+        public void ModelEditsNeedAModelAndTangentsNeedUVsAndNormals()
+        {
+            GMToolkit toolkit = new GMToolkit();
+            Assert.False(toolkit.RecalculateNormals());
+            Assert.False(toolkit.FlipTextureUVs());
+            GrimModel model = Ui.QuadModel(null);
+            model.Nodes[1].MeshEntity.MeshData.VertexArrays[5] = new GrimModelVertexArray();
+            toolkit.SetLoadedModel(model);
+            List<string> errors = new List<string>();
+            LogEventHandler handler = (s, e) => errors.Add(e.LogMessage);
+            Logger.Instance.ErrorLogEvent += handler;
+            try
+            {
+                Assert.False(toolkit.RecalculateTangents());
+            }
+            finally
+            {
+                Logger.Instance.ErrorLogEvent -= handler;
+            }
+            Assert.Contains("no texture coordinates or no normals", errors.Single());
+            Assert.Equal(0, toolkit.UndoManager.GetUndoStepCount());
+        }
+
+        [Fact]
+        public void ObjImportThenExportGivesTheSameMesh()
+        {
+            GMTObjModel obj = GMTObjModel.LoadFromPath(Data.Write("quad.obj", Data.Obj));
+            GrimModel model = GMTGrimObjBridge.GrimModelFromObjModel(obj);
+            GrimModelMeshData data = model.Nodes[0].MeshEntity.MeshData;
+            Assert.Equal(new float[] { 1, -1 }, data.VertexArrays[5].getVertexDataAsFloatArray()[2]);
+            Assert.Equal(new uint[] { 0, 1, 2, 0, 2, 3 }, data.Indices);
+
+            string path = Path.Combine(Ui.TempDir(), "again.obj");
+            GMTGrimObjBridge.ObjModelFromGrimModelNode(model.Nodes[0]).WriteToPath(path);
+            GMTObjModel again = GMTObjModel.LoadFromPath(path);
+            Assert.Equal(obj.Vertices.Select(v => v.ToThreeFloatArray()), again.Vertices.Select(v => v.ToThreeFloatArray()));
+            Assert.Equal(obj.TextureCoords.Select(v => v.ToTwoFloatArray()), again.TextureCoords.Select(v => v.ToTwoFloatArray()));
+            Assert.Equal(new float[] { 0, 0, 1 }, again.Normals[3].ToFloatArray());
+            GMTObjModelGroup group = again.Groups.Single(g => g.Faces.Count > 0);
+            Assert.Equal("stone", group.MaterialName);
+            Assert.Equal(new uint[] { 1, 3, 4 }, group.Faces[1].FacePoints.Select(p => p.vertexIndex));
+        }
+
+        [Fact]
+        public void AssimpImportsTheMeshItsBoneAndTheAnimation()
+        {
+            string dae = Data.Write("skin.dae", Data.Dae);
+            GrimModel model = GMTAssimpBridge.GrimModelFromAssimpPath(dae);
+            int bone = model.Nodes.FindIndex(n => n.Name == "bone");
+            GrimModelMeshEntity mesh = model.Nodes.Single(n => n.MeshEntity != null).MeshEntity;
+            Assert.Equal(3, mesh.MeshData.NumVertices);
+            Assert.Equal(bone, mesh.Bones.Single().BoneNodeIndex);
+            Assert.Equal(new float[] { 1, 0, 0, 0 }, mesh.MeshData.VertexArrays[14].getVertexDataAsFloatArray()[2]);
+            Assert.Equal(new float[] { 0, 0, 0, 0 }, mesh.MeshData.VertexArrays[13].getVertexDataAsFloatArray()[2]);
+
+            GrimAnimation anim = GMTAssimpBridge.GrimAnimationsFromAssimpPath(dae).Single();
+            Assert.Equal(dae, anim.OriginalFilePath);
+            GrimAnimationItem item = anim.Items.Single();
+            Assert.Equal("bone", item.NodeName);
+            Assert.Equal(2, item.KeyFrames.Length);
+            Assert.Equal(2, item.KeyFrames[1].Position.X, 4);
+
+            Assert.Null(GMTAssimpBridge.GrimModelFromAssimpPath(Path.Combine(Ui.TempDir(), "missing.obj")));
+        }
+
+        [Fact]
+        public void AssimpSegmentsOfOneNodeStartAtTheirOwnIndices()
+        {
+            // One object with two materials: assimp gives one node holding two meshes, the quad
+            // with four vertices and six indices, then a triangle.
+            string obj = Data.Write("two.obj", "v 0 0 0\nv 1 0 0\nv 1 1 0\nv 0 1 0\nv 2 0 0\no thing\n" +
+                "usemtl a\nf 1 2 3 4\nusemtl b\nf 2 5 3\n");
+            GrimModelMeshData data = GMTAssimpBridge.GrimModelFromAssimpPath(obj).Nodes.Single(n => n.MeshEntity != null).MeshEntity.MeshData;
+            Assert.Equal(new[] { 0, 6 }, data.Segments.Select(s => s.FirstIndex));
+            Assert.Equal(new[] { 2, 1 }, data.Segments.Select(s => s.TriCount));
+            Assert.Equal(new uint[] { 4, 5, 6 }, data.Indices.Skip(6));
+        }
+    }
+}
