@@ -96,7 +96,10 @@ namespace GrimrockModelToolkit.Tests
             Logger.Instance.ErrorLogEvent += handler;
             try
             {
-                Assert.False(toolkit.RecalculateTangents());
+                // run as the window runs it, so its error box (if the window is up) is answered
+                bool done = true;
+                Ui.Do(() => Ui.Answer(() => done = toolkit.RecalculateTangents()));
+                Assert.False(done);
             }
             finally
             {
@@ -145,7 +148,9 @@ namespace GrimrockModelToolkit.Tests
             Assert.Equal(2, item.KeyFrames.Length);
             Assert.Equal(2, item.KeyFrames[1].Position.X, 4);
 
-            Assert.Null(GMTAssimpBridge.GrimModelFromAssimpPath(Path.Combine(Ui.TempDir(), "missing.obj")));
+            GrimModel missing = model;
+            Ui.Do(() => Ui.Answer(() => missing = GMTAssimpBridge.GrimModelFromAssimpPath(Path.Combine(Ui.TempDir(), "missing.obj"))));
+            Assert.Null(missing);
         }
 
         [Fact]

@@ -126,8 +126,10 @@ namespace GrimrockModelToolkit
             GrimAnimation animation = GMToolkit.Instance.LoadedAnimation;
             if (animation != mPlayingAnimation)
             {
+                // A newly chosen animation starts at its first frame.
                 mPlayingAnimation = animation;
                 mAnimationTime = 0.0f;
+                elapsed = 0.0f;
             }
 
             float frame = 0.0f;
