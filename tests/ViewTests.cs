@@ -80,7 +80,6 @@ namespace GrimrockModelToolkit.Tests
         public void J18_RenderMenuFlagsReachTheDevice()
         {
             string texture = Path.Combine(Ui.TempDir(), "wall.dds");
-            File.WriteAllText(texture, "");
             Ui.OpenQuad("textured");
             Ui.Do(delegate
             {
@@ -90,6 +89,12 @@ namespace GrimrockModelToolkit.Tests
                 // the overlays are drawn last, untextured: with grid and gizmo off there are none
                 Ui.Click(W, "enableGridToolStripMenuItem");
                 Ui.Click(W, "enableOriginGizmoToolStripMenuItem");
+                View.Render(0);
+                Assert.Null(Device.GetTexture(0));
+
+                // a texture that turns up is found after Render > Reload material library
+                File.WriteAllText(texture, "");
+                Ui.Click(W, "reloadMaterialLibraryToolStripMenuItem");
                 View.Render(0);
                 Assert.Equal(FillMode.Solid, Device.GetRenderState<FillMode>(RenderState.FillMode));
                 Assert.Equal(Cull.None, Device.GetRenderState<Cull>(RenderState.CullMode));

@@ -78,6 +78,21 @@ namespace GrimrockModelToolkit
             Lights.Add(light);
         }
 
+        /// <summary>
+        /// Forgets the loaded textures, so the next frame looks each one up again.
+        /// </summary>
+        public void ClearTextures()
+        {
+            foreach (Texture texture in mTextures.Values)
+            {
+                if (texture != null)
+                {
+                    texture.Dispose();
+                }
+            }
+            mTextures.Clear();
+        }
+
         public DXModel BackgroundModelAtIndex(int index)
         {
             return (index >= 0 && index < BackgroundModels.Count) ? BackgroundModels[index] : null;

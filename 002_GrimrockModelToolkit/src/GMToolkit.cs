@@ -114,6 +114,10 @@ namespace GrimrockModelToolkit
             }
             MaterialList.AddRange(TempMaterials);
             Logger.Instance.Info("Loaded " + MaterialList.Count + " materials.");
+            if (DXManager != null)
+            {
+                DXManager.Scene.ClearTextures();
+            }
             RebuildDXModelFromLoadedModel();
         }
 
