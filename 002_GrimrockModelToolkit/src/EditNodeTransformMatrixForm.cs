@@ -45,9 +45,14 @@ namespace GrimrockModelToolkit
                 return;
             }
             // The control edits its value in place, so it gets a copy: the node changes on Apply.
-            GrimMat4x3 m = LoadedGrimModel.Nodes[comboBoxNodes.SelectedIndex].LocalToParent;
-            grimMatrixControl.Value = new GrimMat4x3(m.BaseX * 1.0f, m.BaseY * 1.0f, m.BaseZ * 1.0f, m.Translation * 1.0f);
+            grimMatrixControl.Value = Copy(LoadedGrimModel.Nodes[comboBoxNodes.SelectedIndex].LocalToParent);
             buttonApply.Enabled = true;
+        }
+
+        private static GrimMat4x3 Copy(GrimMat4x3 m)
+        {
+            return new GrimMat4x3(new GrimVec3(m.BaseX.X, m.BaseX.Y, m.BaseX.Z), new GrimVec3(m.BaseY.X, m.BaseY.Y, m.BaseY.Z),
+                new GrimVec3(m.BaseZ.X, m.BaseZ.Y, m.BaseZ.Z), new GrimVec3(m.Translation.X, m.Translation.Y, m.Translation.Z));
         }
 
         private void comboBoxNodes_SelectedIndexChanged(object sender, EventArgs e)
@@ -62,8 +67,7 @@ namespace GrimrockModelToolkit
                 return;
             }
             GrimModelNode node = LoadedGrimModel.Nodes[comboBoxNodes.SelectedIndex];
-            GrimMat4x3 m = grimMatrixControl.Value;
-            node.LocalToParent = new GrimMat4x3(m.BaseX * 1.0f, m.BaseY * 1.0f, m.BaseZ * 1.0f, m.Translation * 1.0f);
+            node.LocalToParent = Copy(grimMatrixControl.Value);
 
             GMToolkit.Instance.AddUndoSnapShot("Edited Node Transform [" + node.Name + "]");
             GMToolkit.Instance.RebuildDXModelFromLoadedModel();
