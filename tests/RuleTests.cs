@@ -127,6 +127,16 @@ namespace GrimrockModelToolkit.Tests
             GMTObjModelGroup group = again.Groups.Single(g => g.Faces.Count > 0);
             Assert.Equal("stone", group.MaterialName);
             Assert.Equal(new uint[] { 1, 3, 4 }, group.Faces[1].FacePoints.Select(p => p.vertexIndex));
+
+            // Only v and f lines: the import averages normals and has no texture coordinates.
+            GrimModel plain = GMTGrimObjBridge.GrimModelFromObjModel(GMTObjModel.LoadFromPath(Data.Write("plain.obj", "v 0 0 0\nv 1 0 0\nv 1 1 0\nv 0 1 0\nf 1 2 3 4\n")));
+            GMTGrimObjBridge.ObjModelFromGrimModelNode(plain.Nodes[0]).WriteToPath(path);
+            string text = File.ReadAllText(path);
+            Assert.DoesNotContain("vt ", text);
+            Assert.Contains("f 1//1 3//3 4//4", text);
+            GrimModelMeshData plainAgain = GMTGrimObjBridge.GrimModelFromObjModel(GMTObjModel.LoadFromPath(path)).Nodes[0].MeshEntity.MeshData;
+            Assert.Equal(plain.Nodes[0].MeshEntity.MeshData.VertexArrays[0].getVertexDataAsFloatArray(), plainAgain.VertexArrays[0].getVertexDataAsFloatArray());
+            Assert.Equal(plain.Nodes[0].MeshEntity.MeshData.Indices, plainAgain.Indices);
         }
 
         [Fact]

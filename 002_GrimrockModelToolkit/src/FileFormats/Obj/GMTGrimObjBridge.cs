@@ -237,13 +237,15 @@ namespace GrimrockModelToolkit.FileFormats.Obj
             }
 
 
-            // Assumes every stream holds at least NumVertices entries; otherwise the texture or
-            // normal lookup throws.
+            // A texture or normal stream without entries is left out, and faces then point at no
+            // texture coordinate or normal (index 0).
+            bool hasTex = texArray.Length > 0;
+            bool hasNorm = normArray.Length > 0;
             for (int vi = 0; vi < meshData.NumVertices; vi++)
             {
                 objModel.Vertices.Add(new GMTObjVec4(vertArray[vi][0], vertArray[vi][1], vertArray[vi][2], 0));
-                objModel.TextureCoords.Add(new GMTObjVec3(texArray[vi][0], texArray[vi][1], 0));
-                objModel.Normals.Add(new GMTObjVec3(normArray[vi][0], normArray[vi][1], normArray[vi][2]));
+                if (hasTex) objModel.TextureCoords.Add(new GMTObjVec3(texArray[vi][0], texArray[vi][1], 0));
+                if (hasNorm) objModel.Normals.Add(new GMTObjVec3(normArray[vi][0], normArray[vi][1], normArray[vi][2]));
             }
 
             foreach (Grim3d.GrimModelMeshSegment seg in meshData.Segments)
@@ -271,9 +273,9 @@ namespace GrimrockModelToolkit.FileFormats.Obj
                     uint texID = meshData.Indices[ind+1] + 1;  //	||
                     uint normalID = meshData.Indices[ind+2] + 1;  //||
 
-                    GMTObjModelFacePoint pt1 = new GMTObjModelFacePoint(vertexID, vertexID, vertexID);
-                    GMTObjModelFacePoint pt2 = new GMTObjModelFacePoint(texID, texID, texID);
-                    GMTObjModelFacePoint pt3 = new GMTObjModelFacePoint(normalID, normalID, normalID);
+                    GMTObjModelFacePoint pt1 = new GMTObjModelFacePoint(vertexID, hasTex ? vertexID : 0, hasNorm ? vertexID : 0);
+                    GMTObjModelFacePoint pt2 = new GMTObjModelFacePoint(texID, hasTex ? texID : 0, hasNorm ? texID : 0);
+                    GMTObjModelFacePoint pt3 = new GMTObjModelFacePoint(normalID, hasTex ? normalID : 0, hasNorm ? normalID : 0);
 
                     GMTObjModelFace f = new GMTObjModelFace(pt1, pt2, pt3);
                     group.Faces.Add(f);
