@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Grim3d;
 using GMTControls;
@@ -19,6 +20,7 @@ namespace GrimrockModelToolkit.Tests
 
         static T C<T>(string field) { return Ui.Get<T>(W, field); }
         static void Click(string field) { Ui.Click(W, field); }
+        static void Activate(Form form) { typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty }); }
         static string[] Items(string combo) { return C<ComboBox>(combo).Items.Cast<object>().Select(o => o.ToString()).ToArray(); }
         static GrimModelMeshData Quad { get { return T.LoadedModel.Nodes[1].MeshEntity.MeshData; } }
         static float[] Slot(int slot, int vertex) { return Quad.VertexArrays[slot].getVertexDataAsFloatArray()[vertex]; }
@@ -148,6 +150,25 @@ namespace GrimrockModelToolkit.Tests
                 Ui.Click(dialog, "buttonApply");
                 Assert.Equal(5, T.LoadedModel.Nodes[1].LocalToParent.Translation.X);
                 Assert.Equal("Undo: Edited Node Transform [quad]", C<ToolStripMenuItem>("undoToolStripMenuItem").Text);
+
+                // an edit on the Nodes tab while the dialog is open is kept by the next Apply, once
+                // the user is back in the dialog (under Xvfb without a window manager no window is
+                // ever activated, so the test raises the event Windows raises on return)
+                C<ComboBox>("comboBoxModelNodes").SelectedIndex = 1;
+                C<GrimVector3Control>("grimVec3NodeTranslate").Value = new GrimVec3(7, 8, 9);
+                Click("buttonNodeTranslate");
+                Activate(dialog);
+                Ui.Get<GrimMatrixControl>(dialog, "grimMatrixControl").Value.BaseX.Y = 3;
+                Ui.Click(dialog, "buttonApply");
+                Assert.Equal("(12, 8, 9)", T.LoadedModel.Nodes[1].LocalToParent.Translation.ToString());
+                Assert.Equal(3, T.LoadedModel.Nodes[1].LocalToParent.BaseX.Y);
+
+                // so is the removal of the node the dialog shows
+                C<ComboBox>("comboBoxModelNodes").SelectedIndex = 1;
+                Click("buttonNodeRemove");
+                Activate(dialog);
+                Ui.Click(dialog, "buttonApply");
+                Assert.Single(T.LoadedModel.Nodes);
                 dialog.Close();
                 Assert.False(dialog.Visible);
                 Click("editNodeTransformDialogToolStripMenuItem");

@@ -47,6 +47,7 @@ namespace GrimrockModelToolkit
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "EditNodeTransformMatrixForm";
             this.Text = "Edit Node Transform";
+            this.Activated += new System.EventHandler(this.EditNodeTransformMatrixForm_Activated);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.EditNodeTransformMatrixForm_FormClosing);
             this.ResumeLayout(false);
         }

@@ -77,6 +77,13 @@ namespace GrimrockModelToolkit
             }
         }
 
+        // The Nodes tab changes the model without telling the dialog, so coming back to it shows
+        // the current nodes and matrix.
+        private void EditNodeTransformMatrixForm_Activated(object sender, EventArgs e)
+        {
+            ReloadModel();
+        }
+
         private void EditNodeTransformMatrixForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing)
