@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Threading;
@@ -57,8 +58,33 @@ namespace GrimrockModelToolkit.Tests
                 .Invoke(View, new object[] { new MouseEventArgs(MouseButtons.Middle, 1, x, y, 0) });
         }
 
+        /// <summary>
+        /// Focuses the view and types the keys with xdotool over it while the window runs its own
+        /// message loop, so they pass its key and character processing as a user's do.
+        /// </summary>
+        static void Type(string keys)
+        {
+            View.Focus();
+            Point at = View.PointToScreen(new Point(View.Width / 2, View.Height / 2));
+            Process typing = Process.Start(new ProcessStartInfo("xdotool", "mousemove " + at.X + " " + at.Y + " key --delay 100 " + keys) { UseShellExecute = false });
+            ApplicationContext loop = new ApplicationContext();
+            bool exited = false;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                if (exited)
+                {
+                    timer.Dispose();
+                    loop.ExitThread();
+                }
+                exited = typing.HasExited;
+            };
+            timer.Start();
+            Application.Run(loop);
+        }
+
         [Fact]
-        public void J19_MiddleClickPicksTheNodeUnderThePointer()
+        public void J19_MiddleClickPicksTheNodeAndKeysMoveTheCamera()
         {
             Ui.OpenQuad();
             Ui.Do(delegate
@@ -73,6 +99,14 @@ namespace GrimrockModelToolkit.Tests
                 Assert.Equal(-1, nodes.SelectedIndex);
                 MiddleClick((int)((ndc.X + 1) / 2 * vp.Width), (int)((1 - ndc.Y) / 2 * vp.Height));
                 Assert.Equal(1, nodes.SelectedIndex);
+
+                // S and E move the camera; no menu takes them as its mnemonic
+                Vector3 camera = Ui.Get<Vector3>(View, "mCameraTranslation");
+                Type("s e");
+                Vector3 moved = Ui.Get<Vector3>(View, "mCameraTranslation");
+                Assert.True(moved.Y < camera.Y && moved.Z > camera.Z, moved.ToString());
+                Assert.False(Ui.Get<ToolStripMenuItem>(W, "sceneToolStripMenuItem").DropDown.Visible);
+                Assert.False(Ui.Get<ToolStripMenuItem>(W, "editToolStripMenuItem").DropDown.Visible);
             });
         }
 

@@ -456,6 +456,12 @@ namespace GrimrockModelToolkit
             }
         }
 
+        // Mono's menu bar takes a letter as a mnemonic without Alt, so the view keeps its keys.
+        protected override bool IsInputChar(char charCode)
+        {
+            return true;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)
