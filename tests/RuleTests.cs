@@ -137,6 +137,10 @@ namespace GrimrockModelToolkit.Tests
             GrimModelMeshData plainAgain = GMTGrimObjBridge.GrimModelFromObjModel(GMTObjModel.LoadFromPath(path)).Nodes[0].MeshEntity.MeshData;
             Assert.Equal(plain.Nodes[0].MeshEntity.MeshData.VertexArrays[0].getVertexDataAsFloatArray(), plainAgain.VertexArrays[0].getVertexDataAsFloatArray());
             Assert.Equal(plain.Nodes[0].MeshEntity.MeshData.Indices, plainAgain.Indices);
+
+            // A degenerate triangle (its corners on a line) adds no normal to the average.
+            GMTObjModel flat = GMTObjModel.LoadFromPath(Data.Write("flat.obj", "v 0 0 0\nv 1 0 0\nv 1 1 0\nv 2 0 0\nf 1 2 3\nf 1 2 4\n"));
+            Assert.Equal(new float[] { 0, 0, 1 }, flat.Normals[0].ToFloatArray());
         }
 
         [Fact]
@@ -158,6 +162,17 @@ namespace GrimrockModelToolkit.Tests
             Assert.Equal(2, item.KeyFrames.Length);
             Assert.Equal(2, item.KeyFrames[1].Position.X, 4);
 
+            // A channel with one rotation key and one scale key holds them on every frame.
+            string gltf = Data.Write("move.gltf", "{\"asset\":{\"version\":\"2.0\"},\"scene\":0,\"scenes\":[{\"nodes\":[0]}],\"nodes\":[{\"name\":\"n\"}]," +
+                "\"buffers\":[{\"byteLength\":32,\"uri\":\"data:application/octet-stream;base64,AAAAAAAAgD8AAAAAAAAAAAAAAAAAAABAAAAAAAAAAAA=\"}]," +
+                "\"bufferViews\":[{\"buffer\":0,\"byteLength\":8},{\"buffer\":0,\"byteOffset\":8,\"byteLength\":24}]," +
+                "\"accessors\":[{\"bufferView\":0,\"componentType\":5126,\"count\":2,\"type\":\"SCALAR\",\"min\":[0],\"max\":[1]},{\"bufferView\":1,\"componentType\":5126,\"count\":2,\"type\":\"VEC3\"}]," +
+                "\"animations\":[{\"channels\":[{\"sampler\":0,\"target\":{\"node\":0,\"path\":\"translation\"}}],\"samplers\":[{\"input\":0,\"output\":1}]}]}");
+            GrimAnimationKeyFrame last = GMTAssimpBridge.GrimAnimationsFromAssimpPath(gltf).Single().Items.Single().KeyFrames[1];
+            Assert.Equal(2, last.Position.X, 4);
+            Assert.Equal("(0, 0, 0, 1)", last.Rotation.ToString());
+            Assert.Equal("(1, 1, 1)", last.Scale.ToString());
+
             GrimModel missing = model;
             Ui.Do(() => Ui.Answer(() => missing = GMTAssimpBridge.GrimModelFromAssimpPath(Path.Combine(Ui.TempDir(), "missing.obj"))));
             Assert.Null(missing);
@@ -174,6 +189,18 @@ namespace GrimrockModelToolkit.Tests
             Assert.Equal(new[] { 0, 6 }, data.Segments.Select(s => s.FirstIndex));
             Assert.Equal(new[] { 2, 1 }, data.Segments.Select(s => s.TriCount));
             Assert.Equal(new uint[] { 4, 5, 6 }, data.Indices.Skip(6));
+
+            // A line in the mesh is left out, and a mesh without UVs or normals gets zeros, so the
+            // next mesh's UVs and normals stay on its own vertices.
+            obj = Data.Write("mixed.obj", "v 0 0 0\nv 1 0 0\nv 1 1 0\nv 2 0 0\nv 2 1 0\nvt 0.5 0.25\nvn 0 1 0\no thing\n" +
+                "usemtl a\nf 1 2 3\nl 1 3\nusemtl b\nf 2/1/1 4/1/1 5/1/1\n");
+            GrimModel mixed = null;
+            Ui.Do(() => Ui.Answer(() => mixed = GMTAssimpBridge.GrimModelFromAssimpPath(obj)));
+            data = mixed.Nodes.Single(n => n.MeshEntity != null).MeshEntity.MeshData;
+            Assert.Equal(new[] { 1, 1 }, data.Segments.Select(s => s.TriCount));
+            Assert.Equal(new float[] { 0, 0 }, data.VertexArrays[5].getVertexDataAsFloatArray()[0]);
+            Assert.Equal(new float[] { 0.5f, 0.25f }, data.VertexArrays[5].getVertexDataAsFloatArray()[data.NumVertices - 1]);
+            Assert.Equal(1, data.VertexArrays[1].getVertexDataAsFloatArray()[data.NumVertices - 1][1]);
         }
     }
 }

@@ -40,8 +40,8 @@ namespace Grim3d
         }
 
         /// <summary>
-        /// Box from the positions' extremes, centre at its middle and radius half its largest
-        /// extent.
+        /// Box from the positions' extremes, centre at its middle and radius from the centre to a
+        /// corner.
         /// </summary>
         public void CalculateBoundingData()
         {
@@ -60,7 +60,7 @@ namespace Grim3d
             BoundMin = min;
             BoundMax = max;
             BoundCenter = new GrimVec3((min.X + max.X) * 0.5f, (min.Y + max.Y) * 0.5f, (min.Z + max.Z) * 0.5f);
-            BoundRadius = Math.Max(max.X - min.X, Math.Max(max.Y - min.Y, max.Z - min.Z)) * 0.5f;
+            BoundRadius = new GrimVec3(max.X - min.X, max.Y - min.Y, max.Z - min.Z).Length() * 0.5f;
         }
 
         internal static GrimModelMeshData Read(BinaryReader reader)

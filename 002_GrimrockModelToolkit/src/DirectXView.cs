@@ -325,19 +325,24 @@ namespace GrimrockModelToolkit
             // A separate A8R8G8B8 target keeps the capture off the swap chain, and EndRender skips
             // Present for it.
             Surface surface = Surface.CreateRenderTarget(mDXManager.Device, ClientSize.Width, ClientSize.Height, Format.A8R8G8B8, mDXManager.MultisampleType, mDXManager.MultisampleQuality, false);
-            Render(0.0f, surface);
-            Surface.ToFile(surface, path, ImageFileFormat.Png);
-            // Flags are restored only after the surface is saved; an exception before this point
-            // leaves the overlays switched off.
-            surface.Dispose();
+            try
+            {
+                Render(0.0f, surface);
+                Surface.ToFile(surface, path, ImageFileFormat.Png);
+            }
+            finally
+            {
+                // The surface is released and the flags are restored even when saving fails.
+                surface.Dispose();
 
-            mDXManager.Scene.ShouldRenderBones = shouldRenderBones;
-            mDXManager.Scene.ShouldRenderBoundingBoxes = shouldRenderBoundingBoxes;
-            mDXManager.Scene.ShouldRenderBoundingSpheres = shouldRenderBoundingSpheres;
-            mDXManager.Scene.ShouldRenderGrid = shouldRenderGrid;
-            mDXManager.Scene.ShouldRenderNodeNodules = shouldRenderNodeNodules;
-            mDXManager.Scene.ShouldRenderNormals = shouldRenderNormals;
-            mDXManager.Scene.ShouldRenderOrigin = shouldRenderOrigin;
+                mDXManager.Scene.ShouldRenderBones = shouldRenderBones;
+                mDXManager.Scene.ShouldRenderBoundingBoxes = shouldRenderBoundingBoxes;
+                mDXManager.Scene.ShouldRenderBoundingSpheres = shouldRenderBoundingSpheres;
+                mDXManager.Scene.ShouldRenderGrid = shouldRenderGrid;
+                mDXManager.Scene.ShouldRenderNodeNodules = shouldRenderNodeNodules;
+                mDXManager.Scene.ShouldRenderNormals = shouldRenderNormals;
+                mDXManager.Scene.ShouldRenderOrigin = shouldRenderOrigin;
+            }
             return true;
         }
 
@@ -396,12 +401,16 @@ namespace GrimrockModelToolkit
             // Set the view port
             Rectangle viewPort = new Rectangle(0, 0, ClientSize.Width, ClientSize.Height);
 
-            // Get render target surface
-            if (renderTarget == null)
+            // Get render target surface; the back buffer reference is released once the device
+            // holds it
+            bool isBackBuffer = renderTarget == null;
+            if (isBackBuffer)
                 renderTarget = mSwapChain.GetBackBuffer(0);
 
             // Set render target
             mDXManager.Device.SetRenderTarget(0, renderTarget);
+            if (isBackBuffer)
+                renderTarget.Dispose();
 
             // Set depth-stencil surface
             mDXManager.Device.DepthStencilSurface = mDepthStencil;

@@ -422,9 +422,9 @@ namespace GrimrockModelToolkit
 
                 // Negative angles are wrapped into the positive range, so -90 becomes 270. Either
                 // value gives the same rotation.
-                while (rotation < 0)
+                if (rotation < 0)
                 {
-                    rotation += 360;
+                    rotation = rotation % 360 + 360;
                 }
 
                 // This converts degrees to radians: 90 gives 90 / 360 * 2π ≈ 1.5708.
@@ -803,9 +803,9 @@ namespace GrimrockModelToolkit
             }
 
             // Negative angles are wrapped to the equivalent positive angle, so -90 becomes 270.
-            while (rotation < 0)
+            if (rotation < 0)
             {
-                rotation += 360;
+                rotation = rotation % 360 + 360;
             }
 
             SlimDX.Vector3 axisVec = SlimDX.Vector3.UnitX;

@@ -72,15 +72,15 @@ namespace GrimrockModelToolkit
 
             SaveFileDialog saveFileDialog = new SaveFileDialog();
 
-            // The starting folder is chosen in this order: the folder of the last save, then the
-            // parent of DungeonPath, then the animation's own folder.
+            // The starting folder is chosen in this order: the folder of the last save, then
+            // DungeonPath, then the animation's own folder.
             if (!string.IsNullOrWhiteSpace(Properties.Settings.Default.LastAnimSaveFilePath))
             {
                 saveFileDialog.InitialDirectory = System.IO.Path.GetDirectoryName(Properties.Settings.Default.LastAnimSaveFilePath);
             }
             else if (!string.IsNullOrWhiteSpace(Properties.Settings.Default.DungeonPath))
             {
-                saveFileDialog.InitialDirectory = System.IO.Path.GetDirectoryName(Properties.Settings.Default.DungeonPath);
+                saveFileDialog.InitialDirectory = Properties.Settings.Default.DungeonPath;
             }
             else
             {
@@ -779,8 +779,10 @@ namespace GrimrockModelToolkit
 
 		 private void toolStripStatusLabelAssetPack_Click(object sender, EventArgs e)
 		{
-			SettingsForm settingsForm = new SettingsForm();
-			settingsForm.ShowDialog();
+			using (SettingsForm settingsForm = new SettingsForm())
+			{
+				settingsForm.ShowDialog();
+			}
 			// The label is refreshed so it reflects any path changed in the settings.
 			this.RefreshStatusBar();
 		}

@@ -215,11 +215,10 @@ namespace GrimrockModelToolkit
             }
             catch (Exception e1)
             {
-                // Startup continues after this failure, because Application.Exit only queues the
-                // exit. The rest of the constructor still runs against a DirectX manager that did
-                // not start.
+                // Application.Exit would only queue the exit while the constructor goes on, so the
+                // process ends here.
                 MessageBox.Show("Could not start DirectX. Exiting application.", "An Error Occured");
-                Application.Exit();
+                Environment.Exit(1);
             }
 
             // Materials are loaded before the undo manager is hooked up and the logger is started,
@@ -253,12 +252,9 @@ namespace GrimrockModelToolkit
             }
             catch (Exception e)
             {
-                // As with the DirectX start above, Application.Exit does not stop this
-                // constructor. Setup below still runs and mDirectXView may stay null, so
-                // Main_FormClosed and the camera and screenshot handlers would then hit a null
-                // view.
+                // As with the DirectX start above, the process ends here.
                 MessageBox.Show("Could not create DirectX view. Exiting application.", "An Error Occured");
-                Application.Exit();
+                Environment.Exit(1);
             }
 
             //
@@ -428,21 +424,18 @@ namespace GrimrockModelToolkit
             dialog.Filter = "Grimrock Model|*.model";
 
             // The initial folder is chosen in this order: the last opened file's folder, then the
-            // asset pack, then the dungeon. The last opened file is checked by its folder, while
-            // the other two are checked as folders themselves.
+            // asset pack folder, then the dungeon folder.
             if (!String.IsNullOrWhiteSpace(Properties.Settings.Default.LastOpenFilePath) && Directory.Exists(Path.GetDirectoryName(Properties.Settings.Default.LastOpenFilePath)))
             {
                 dialog.InitialDirectory = Path.GetDirectoryName(Properties.Settings.Default.LastOpenFilePath);
             }
             else if (!String.IsNullOrWhiteSpace( Properties.Settings.Default.AssetPackPath) && Directory.Exists( Properties.Settings.Default.AssetPackPath ) )
             {
-                // Path.GetDirectoryName on a folder path returns its parent, unless the path ends
-                // in a separator. For example, "C:\pack" opens in "C:\".
-                dialog.InitialDirectory = Path.GetDirectoryName(Properties.Settings.Default.AssetPackPath);
+                dialog.InitialDirectory = Properties.Settings.Default.AssetPackPath;
             }
             else if (!String.IsNullOrWhiteSpace(Properties.Settings.Default.DungeonPath) && Directory.Exists(Properties.Settings.Default.DungeonPath))
             {
-                dialog.InitialDirectory = Path.GetDirectoryName(Properties.Settings.Default.DungeonPath);
+                dialog.InitialDirectory = Properties.Settings.Default.DungeonPath;
             }
 
             // return if they cancelled
@@ -483,11 +476,11 @@ namespace GrimrockModelToolkit
             }
             else if (!String.IsNullOrWhiteSpace(Properties.Settings.Default.DungeonPath))
             {
-                dialog.InitialDirectory = Path.GetDirectoryName(Properties.Settings.Default.DungeonPath);
+                dialog.InitialDirectory = Properties.Settings.Default.DungeonPath;
             }
             else if (!String.IsNullOrWhiteSpace(Properties.Settings.Default.AssetPackPath))
             {
-                dialog.InitialDirectory = Path.GetDirectoryName(Properties.Settings.Default.AssetPackPath);
+                dialog.InitialDirectory = Properties.Settings.Default.AssetPackPath;
             }
 
             // The current file name is offered by default, so saving over the opened model takes a
@@ -656,8 +649,8 @@ namespace GrimrockModelToolkit
                                 string strWriteFilename = dialog.FileName;
                                 if (iSmc > 0)
                                 {
-                                    // Attempt to make sure we have a unique file-name by appending "_{number}" in between the file-name and ".obj"
-                                    strWriteFilename = dialog.FileName.Replace(".obj", "_" + iSmc + ".obj");
+                                    // Attempt to make sure we have a unique file-name by appending "_{number}" in between the file-name and its extension
+                                    strWriteFilename = Path.Combine(Path.GetDirectoryName(dialog.FileName), Path.GetFileNameWithoutExtension(dialog.FileName) + "_" + iSmc + Path.GetExtension(dialog.FileName));
                                 }
                                 objModel.WriteToPath(strWriteFilename);
 

@@ -45,6 +45,17 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
             return sb.ToString();
         }
 
+        /// <summary>
+        /// Pads a vertex attribute with zero entries up to count, for the vertices of the meshes
+        /// that lack it, and returns it as an array.
+        /// </summary>
+        protected static float[][] PadVertexData(List<float[]> vertexData, uint count, int dim)
+        {
+            while (vertexData.Count < count)
+                vertexData.Add(new float[dim]);
+            return vertexData.ToArray();
+        }
+
         public static GrimModel GrimModelFromAssimpPath(string filePath, GMTAssimpBridgeImportOptions importOptions = null)
         {
             if (importOptions == null) importOptions = new GMTAssimpBridgeImportOptions();
@@ -143,7 +154,9 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
             // skipped, but its children are still visited.
             if (!nodeMap.ContainsKey(node))
             {
-                if (node.HasMeshes)
+                // A node whose meshes all lack faces or vertices gets no mesh entity.
+                Scene scene = inModel;
+                if (node.MeshIndices.Any(meshIndex => scene.Meshes[meshIndex].HasFaces && scene.Meshes[meshIndex].HasVertices))
                 {
                     List<float[]> vertexPosition = new List<float[]>();
                     List<float[]> vertexTexcoord = new List<float[]>();
@@ -176,41 +189,52 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                                 vertexPosition.Add(new [] { mesh.Vertices[i].X, mesh.Vertices[i].Y, mesh.Vertices[i].Z });
 
                             // Only the first UV channel is carried over. When some meshes of a
-                            // node have UVs and others do not, this array ends up shorter than the
-                            // position array.
+                            // node have UVs, normals, tangents or bitangents and others do not, the
+                            // vertices of the others get zeros, so every array stays in step with
+                            // the positions.
                             if (mesh.HasTextureCoords(0))
                             {
                                 var texCoords = mesh.TextureCoordinateChannels[0];
+                                PadVertexData(vertexTexcoord, currentIndex, 2);
                                 for (int i = 0; i < texCoords.Count; i++)
                                     vertexTexcoord.Add(new[] { texCoords[i].X, texCoords[i].Y });
                             }
 
                             if (mesh.HasNormals)
+                            {
+                                PadVertexData(vertexNormal, currentIndex, 3);
                                 for (int i = 0; i < mesh.Vertices.Count; i++)
                                     vertexNormal.Add(new[] { mesh.Normals[i].X, mesh.Normals[i].Y, mesh.Normals[i].Z });
+                            }
 
                             // Tangents and bitangents are taken only when there is one per vertex.
                             // This guards against indexing past a shorter list.
                             if (mesh.Tangents != null && mesh.Tangents.Count == mesh.Vertices.Count)
+                            {
+                                PadVertexData(vertexTangent, currentIndex, 3);
                                 for (int i = 0; i < mesh.Vertices.Count; i++)
                                     vertexTangent.Add(new[] { mesh.Tangents[i].X, mesh.Tangents[i].Y, mesh.Tangents[i].Z });
+                            }
 
                             if (mesh.BiTangents != null && mesh.BiTangents.Count == mesh.Vertices.Count)
+                            {
+                                PadVertexData(vertexBitangent, currentIndex, 3);
                                 for (int i = 0; i < mesh.Vertices.Count; i++)
                                     vertexBitangent.Add(new[] { mesh.BiTangents[i].X, mesh.BiTangents[i].Y, mesh.BiTangents[i].Z });
+                            }
 
                             for (int i = 0; i < mesh.Faces.Count; i++)
                             {
                                 Face face = mesh.Faces[i];
 
                                 // Triangulate is always requested, so this should only catch a
-                                // face that post-processing could not split. The whole node and
-                                // all its children are then skipped: nothing is added to the model
-                                // and no recursion happens.
+                                // face that post-processing could not split, such as a line or a
+                                // point. That face is skipped and left out of the segment's count.
                                 if (face.Indices == null || face.Indices.Count != 3)
                                 {
                                     Logger.Instance.Warning("GMTAssimpBridge: Face found that didn't have 3 indices. Model should be triangulated!");
-                                    return;
+                                    meshSegment.TriCount--;
+                                    continue;
                                 }
 
                                 // Face indices are local to their mesh. Offsetting by the vertices
@@ -230,18 +254,16 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                     meshData.NumVertices = (int)currentIndex;
                     meshData.VertexArrays[(int)GrimModelMeshVertexArray.GMTVA_Position].putVertexDataAsFloatArray(vertexPosition.ToArray());
                     if (vertexTexcoord.Count > 0)
-                        meshData.VertexArrays[(int)GrimModelMeshVertexArray.GMTVA_TexCoord].putVertexDataAsFloatArray(vertexTexcoord.ToArray());
+                        meshData.VertexArrays[(int)GrimModelMeshVertexArray.GMTVA_TexCoord].putVertexDataAsFloatArray(PadVertexData(vertexTexcoord, currentIndex, 2));
                     if (vertexNormal.Count > 0)
-                        meshData.VertexArrays[(int)GrimModelMeshVertexArray.GMTVA_Normal].putVertexDataAsFloatArray(vertexNormal.ToArray());
+                        meshData.VertexArrays[(int)GrimModelMeshVertexArray.GMTVA_Normal].putVertexDataAsFloatArray(PadVertexData(vertexNormal, currentIndex, 3));
                     if (vertexTangent.Count > 0)
-                        meshData.VertexArrays[(int)GrimModelMeshVertexArray.GMTVA_Tangent].putVertexDataAsFloatArray(vertexTangent.ToArray());
+                        meshData.VertexArrays[(int)GrimModelMeshVertexArray.GMTVA_Tangent].putVertexDataAsFloatArray(PadVertexData(vertexTangent, currentIndex, 3));
                     if (vertexBitangent.Count > 0)
-                        meshData.VertexArrays[(int)GrimModelMeshVertexArray.GMTVA_Bitangent].putVertexDataAsFloatArray(vertexBitangent.ToArray());
+                        meshData.VertexArrays[(int)GrimModelMeshVertexArray.GMTVA_Bitangent].putVertexDataAsFloatArray(PadVertexData(vertexBitangent, currentIndex, 3));
                     meshData.Indices = indices.ToArray();
                     meshEntity = new GrimModelMeshEntity(meshData, null, new GrimVec3(0f, 0f, 0f), true);
 
-                    // If every mesh of the node was skipped, vertexPosition is empty and indexing
-                    // element 0 throws.
                     GrimVec3 min = new GrimVec3(vertexPosition[0][0], vertexPosition[0][1], vertexPosition[0][2]);
                     GrimVec3 max = new GrimVec3(vertexPosition[0][0], vertexPosition[0][1], vertexPosition[0][2]);
                     for (int i = 0; i < vertexPosition.Count; i++)
@@ -256,12 +278,9 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                     meshData.BoundMin = min;
                     meshData.BoundMax = max;
                     meshData.BoundCenter = new GrimVec3((min.X + max.X) * 0.5f, (min.Y + max.Y) * 0.5f, (min.Z + max.Z) * 0.5f);
-                    // This is half the largest extent along one axis, not the distance from the
-                    // center to a corner. For extents 2, 4 and 6 the radius is 3.
-                    float boundRadius = meshData.BoundMax.X - meshData.BoundMin.X;
-                    if (meshData.BoundMax.Y - meshData.BoundMin.Y > boundRadius) boundRadius = meshData.BoundMax.Y - meshData.BoundMin.Y;
-                    if (meshData.BoundMax.Z - meshData.BoundMin.Z > boundRadius) boundRadius = meshData.BoundMax.Z - meshData.BoundMin.Z;
-                    meshData.BoundRadius = boundRadius * 0.5f;
+                    // The radius reaches from the center to a corner of the box, so the sphere
+                    // holds every vertex.
+                    meshData.BoundRadius = new GrimVec3(max.X - min.X, max.Y - min.Y, max.Z - min.Z).Length() * 0.5f;
                 }
 
                 GrimModelNode newNode = new GrimModelNode(StringRemoveSpecialChars(node.Name), newNodeTransform, newNodeParentIndex, meshEntity);
@@ -293,10 +312,9 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
         {
             if (node == null || inModel == null || outModel == null) return;
 
-            if (node.HasMeshes)
+            // A node that the first pass gave no mesh entity has no vertices to weight.
+            if (node.HasMeshes && outModel.Nodes[nodeMap[node]].MeshEntity != null)
             {
-                // When the first pass returned early at a non-triangle face, this node is missing
-                // from the map and the lookup throws.
                 GrimModelNode meshNode = outModel.Nodes[nodeMap[node]];
                 List<GrimModelBone> bones = new List<GrimModelBone>();
 
@@ -316,6 +334,9 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                 foreach (int meshIndex in node.MeshIndices)
                 {
                     Mesh mesh = inModel.Meshes[meshIndex];
+                    // The first pass left meshes without faces or vertices out of the buffer.
+                    if (!mesh.HasFaces || !mesh.HasVertices)
+                        continue;
                     if (mesh.HasBones)
                     {
                         foreach (Bone meshBone in mesh.Bones)
@@ -330,8 +351,7 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                                 continue;
                             }
 
-                            // nodeMap holds only nodes the first pass added. A bone node from a
-                            // skipped branch throws KeyNotFoundException here.
+                            // nodeMap holds every node the first pass added.
                             GrimModelNode modelNode = outModel.Nodes[nodeMap[boneNode]];
                             Matrix4x4 boneMatrix = meshBone.OffsetMatrix;
 
@@ -363,8 +383,8 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                         }
                     }
 
-                    // The offset advances for every mesh of the node, whether or not it has bones,
-                    // so it stays in step with the merged vertex order.
+                    // The offset advances for every mesh the first pass kept, whether or not it has
+                    // bones, so it stays in step with the merged vertex order.
                     vertexCounter += (uint)mesh.VertexCount;
                 }
 
@@ -445,11 +465,11 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                     GrimAnimationKeyFrame[] keyFrames = new GrimAnimationKeyFrame[animationFrames];
                     for (int i = 0; i < animationFrames; i++)
                     {
-                        // A missing key falls back to default values: zero translation, a default
-                        // quaternion, and zero scale.
-                        Vector3D translation = i < channel.PositionKeyCount ? channel.PositionKeys[i].Value : new Vector3D();
-                        Quaternion rotation = i < channel.RotationKeyCount ? channel.RotationKeys[i].Value : new Quaternion();
-                        Vector3D scale = i < channel.ScalingKeyCount ? channel.ScalingKeys[i].Value : new Vector3D();
+                        // A shorter key list holds its last key; a list without keys gives zero
+                        // translation, the identity rotation and unit scale.
+                        Vector3D translation = channel.PositionKeyCount > 0 ? channel.PositionKeys[Math.Min(i, channel.PositionKeyCount - 1)].Value : new Vector3D();
+                        Quaternion rotation = channel.RotationKeyCount > 0 ? channel.RotationKeys[Math.Min(i, channel.RotationKeyCount - 1)].Value : new Quaternion { W = 1.0f };
+                        Vector3D scale = channel.ScalingKeyCount > 0 ? channel.ScalingKeys[Math.Min(i, channel.ScalingKeyCount - 1)].Value : new Vector3D { X = 1.0f, Y = 1.0f, Z = 1.0f };
                         keyFrames[i] = new GrimAnimationKeyFrame(GrimVec3FromVector3D(translation), GrimQuaternionFromQuaternion(rotation), GrimVec3FromVector3D(scale));
                     }
 
@@ -457,10 +477,13 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                     animationItems.Add(animItem);
                 }
 
+                // An animation whose channels all have no keys is skipped.
+                if (animationItems.Count == 0)
+                    continue;
+
                 // The speed falls back to 30 when the file gives no positive tick rate.
                 float animationSpeed = anim.TicksPerSecond > 0.0 ? (float)anim.TicksPerSecond : 30.0f;
-                // The frame count comes from the first channel only. If every channel of the
-                // animation had zero keys, animationItems is empty and this line throws.
+                // The frame count comes from the first channel only.
                 GrimAnimation outAnimation = new GrimAnimation(StringRemoveSpecialChars(anim.Name), animationSpeed, animationItems[0].KeyFrames.Length, animationItems.ToArray());
                 animations.Add(outAnimation);
             }

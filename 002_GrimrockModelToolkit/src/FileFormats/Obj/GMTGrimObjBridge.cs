@@ -160,12 +160,9 @@ namespace GrimrockModelToolkit.FileFormats.Obj
             md.BoundCenter = new Grim3d.GrimVec3
                 ((minBound.X + maxBound.X) * 0.5f, (minBound.Y + maxBound.Y) * 0.5f, (minBound.Z + maxBound.Z) * 0.5f);
 
-            // The radius is half of the largest extent, not the distance to a corner. Extents of
-            // 4, 2 and 6 give a radius of 3.
-            float fBoundSize = md.BoundMax.X - md.BoundMin.X;
-            if ((md.BoundMax.Y - md.BoundMin.Y) > fBoundSize) { fBoundSize = (md.BoundMax.Y - md.BoundMin.Y); }
-            if ((md.BoundMax.Z - md.BoundMin.Z) > fBoundSize) { fBoundSize = (md.BoundMax.Z - md.BoundMin.Z); }
-            md.BoundRadius = fBoundSize * 0.5f;
+            // The radius is the distance from the center to a corner, so the sphere holds every
+            // vertex.
+            md.BoundRadius = new Grim3d.GrimVec3(md.BoundMax.X - md.BoundMin.X, md.BoundMax.Y - md.BoundMin.Y, md.BoundMax.Z - md.BoundMin.Z).Length() * 0.5f;
 
             md.VertexArrays[0].putVertexDataAsFloatArray(pos.ToArray());
             // Texture coordinates and normals are written only when there is exactly one per

@@ -24,9 +24,10 @@ namespace GrimrockModelToolkit.FileFormats.Obj
             GMTObjModel objModel = null;
             try
             {
-                TextReader reader = File.OpenText(filePath);
-                objModel = new GMTObjModel(reader);
-                reader.Close();
+                using (TextReader reader = File.OpenText(filePath))
+                {
+                    objModel = new GMTObjModel(reader);
+                }
             }
             catch (Exception ex)
             {
@@ -190,9 +191,10 @@ namespace GrimrockModelToolkit.FileFormats.Obj
 
         public void WriteToPath(string filePath)
         {
-            TextWriter writer = File.CreateText(filePath);
-            Write(writer);
-            writer.Close();
+            using (TextWriter writer = File.CreateText(filePath))
+            {
+                Write(writer);
+            }
         }
 
         /// <summary>
@@ -374,11 +376,14 @@ namespace GrimrockModelToolkit.FileFormats.Obj
                 uint vid1, vid2, vid3;
                 GMTObjVec4 p1, p2, p3;
                 GMTObjVec3 u1, u2, u3;
+                // A face shared by several groups counts once.
+                HashSet<GMTObjModelFace> countedFaces = new HashSet<GMTObjModelFace>();
 
                 foreach (GMTObjModelGroup group in this.Groups)
                 {
                     foreach (GMTObjModelFace face in group.Faces)
                     {
+                        if (!countedFaces.Add(face)) continue;
                         foreach (GMTObjModelFace faceTri in face.GetTriangulatedFaces())
                         {
                             // A point with vertex index 0 underflows the uint subtraction here and
@@ -401,6 +406,9 @@ namespace GrimrockModelToolkit.FileFormats.Obj
                             b = (u3 - u1);
                             // The winding order of the triangle sets the direction of the normal.
                             n = GMTObjVec3.Cross(a, b);
+                            // A degenerate triangle, with two corners the same or all three on a
+                            // line, has no direction and adds no normal.
+                            if (n.X == 0 && n.Y == 0 && n.Z == 0) continue;
                             n.Normalize();
 
                             vertexNormals[vid1].Add(n);
