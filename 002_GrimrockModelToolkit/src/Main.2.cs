@@ -499,7 +499,7 @@ namespace GrimrockModelToolkit
             }
             else if (!string.IsNullOrEmpty(Settings.Default.DungeonPath))
             {
-                fileDialog.InitialDirectory = Path.GetDirectoryName(Settings.Default.DungeonPath);
+                fileDialog.InitialDirectory = Settings.Default.DungeonPath;
             }
 
             if (fileDialog.ShowDialog() == DialogResult.OK)
