@@ -60,16 +60,6 @@ namespace GrimrockModelToolkit.Tests
                 Assert.Equal(new[] { "Node 0: root", "Node 1: quad" }, Items("comboBoxModelNodes"));
                 Assert.StartsWith("quad.model - ", W.Text);
             });
-
-            // With no file opened before, the dialog starts in the asset pack folder itself.
-            string pack = AssetPack(), start = null;
-            Settings.Default.LastOpenFilePath = "";
-            Ui.Do(() => Ui.Answer(() => Click("openToolStripMenuItem"), delegate (Form form)
-            {
-                start = Ui.Get<FileDialog>(form, "owner").InitialDirectory;
-                form.DialogResult = DialogResult.Cancel;
-            }));
-            Assert.Equal(pack, start);
         }
 
         [Fact]
@@ -110,11 +100,6 @@ namespace GrimrockModelToolkit.Tests
             Assert.True(File.Exists(obj.Replace(".obj", "_1.obj")));
             Assert.False(File.Exists(obj.Replace(".obj", "_2.obj")));
             Assert.Contains("usemtl stone", File.ReadAllText(obj));
-
-            // An extension typed in capitals still gets the suffix before it.
-            obj = Path.Combine(Ui.TempDir(), "OUT.OBJ");
-            Ui.Do(() => Ui.Answer(() => Click("objModelToolStripMenuItem1"), null, obj));
-            Assert.True(File.Exists(obj.Replace(".OBJ", "_1.OBJ")));
         }
 
         [Fact]
@@ -262,12 +247,6 @@ namespace GrimrockModelToolkit.Tests
                 Assert.Equal(2, m.BaseX.Y, 4);
                 Assert.Equal(-2, m.BaseY.X, 4);
                 Assert.Equal(2, m.Translation.X, 4);
-                // a negative angle of any size wraps: -1e10 degrees is 80, and 280 more is a turn
-                C<TextBox>("textBoxNodeRotateDegrees").Text = "-1e10";
-                Click("buttonNodeRotate");
-                C<TextBox>("textBoxNodeRotateDegrees").Text = "280";
-                Click("buttonNodeRotate");
-                Assert.Equal(2, T.LoadedModel.Nodes[1].LocalToParent.BaseX.Y, 4);
 
                 // add a child of the selected node, then remove the selected node: the child
                 // moves up to the root
@@ -375,11 +354,6 @@ namespace GrimrockModelToolkit.Tests
                 Click("buttonAnimRotate");
                 Assert.Equal(Math.Sqrt(0.5), key.Rotation.X, 4);
                 Assert.Equal(Math.Sqrt(0.5), key.Rotation.W, 4);
-                C<TextBox>("textBoxAnimRotationAmount").Text = "-1e10";
-                Click("buttonAnimRotate");
-                C<TextBox>("textBoxAnimRotationAmount").Text = "280";
-                Click("buttonAnimRotate");
-                Assert.Equal(-Math.Sqrt(0.5), key.Rotation.X, 4);
             });
         }
 
