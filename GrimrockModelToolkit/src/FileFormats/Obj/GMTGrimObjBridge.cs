@@ -33,7 +33,7 @@ namespace GrimrockModelToolkit.FileFormats.Obj
 
             List<float[]> pos = new List<float[]>();
             List<float[]> tex = new List<float[]>();
-            List<float[]> nom = new List<float[]>();
+            List<float[]> norm = new List<float[]>();
 
             // The bounds start from the first vertex rather than from zero, so a model lying
             // entirely at positive coordinates still gets its true minimum.
@@ -76,9 +76,9 @@ namespace GrimrockModelToolkit.FileFormats.Obj
                 // therefore starts at 30.
                 seg.FirstIndex = indI;
 
-                foreach (GMTObjModelFace m_face in group.Faces)
+                foreach (GMTObjModelFace face in group.Faces)
                 {
-                    List<GMTObjModelFace> faceTris = m_face.GetTriangulatedFaces();
+                    List<GMTObjModelFace> faceTris = face.GetTriangulatedFaces();
 
                     foreach (GMTObjModelFace faceTri in faceTris)
                     {
@@ -108,7 +108,7 @@ namespace GrimrockModelToolkit.FileFormats.Obj
                                 
                                 pos.Add(inModel.Vertices[(int)pt.vertexIndex - 1].ToThreeFloatArray());
                                 // An index of 0 means the point had no texture or normal. Skipping
-                                // it leaves tex or nom shorter than pos, and later that whole
+                                // it leaves tex or norm shorter than pos, and later that whole
                                 // stream is dropped.
                                 if (pt.textureIndex > 0)
                                 {
@@ -116,7 +116,7 @@ namespace GrimrockModelToolkit.FileFormats.Obj
                                 }
                                 if (pt.normalIndex > 0)
                                 {
-                                    nom.Add(inModel.Normals[(int)pt.normalIndex - 1].ToFloatArray());
+                                    norm.Add(inModel.Normals[(int)pt.normalIndex - 1].ToFloatArray());
                                 }
 
                                 uint idx = (uint)(pos.Count - 1);
@@ -151,7 +151,7 @@ namespace GrimrockModelToolkit.FileFormats.Obj
             
             Grim3d.GrimModelMeshData md = new Grim3d.GrimModelMeshData();
 
-            md.NumVertices = (int)pos.Count;
+            md.NumVertices = pos.Count;
             md.Indices = indexes.ToArray();
             md.Segments = segments.ToArray();
 
@@ -164,21 +164,21 @@ namespace GrimrockModelToolkit.FileFormats.Obj
             // vertex.
             md.BoundRadius = new Grim3d.GrimVec3(md.BoundMax.X - md.BoundMin.X, md.BoundMax.Y - md.BoundMin.Y, md.BoundMax.Z - md.BoundMin.Z).Length() * 0.5f;
 
-            md.VertexArrays[0].putVertexDataAsFloatArray(pos.ToArray());
+            md.VertexArrays[(int)Grim3d.GrimModelMeshVertexArray.GMTVA_Position].putVertexDataAsFloatArray(pos.ToArray());
             // Texture coordinates and normals are written only when there is exactly one per
             // output vertex. A partial set would misalign with the positions.
             if (tex != null && tex.Count == pos.Count)
             {
-                md.VertexArrays[5].putVertexDataAsFloatArray(tex.ToArray());
+                md.VertexArrays[(int)Grim3d.GrimModelMeshVertexArray.GMTVA_TexCoord].putVertexDataAsFloatArray(tex.ToArray());
             }
             else
             {
                 Grim3d.Logger.Instance.Info("GMTGrimObjBridge: The number of tex coords does not equal the number of vertices, not writing texture coors to model.");
             }
 
-            if (nom != null && nom.Count == pos.Count)
+            if (norm != null && norm.Count == pos.Count)
             {
-                md.VertexArrays[1].putVertexDataAsFloatArray(nom.ToArray());
+                md.VertexArrays[(int)Grim3d.GrimModelMeshVertexArray.GMTVA_Normal].putVertexDataAsFloatArray(norm.ToArray());
             }
             else
             {
@@ -221,11 +221,9 @@ namespace GrimrockModelToolkit.FileFormats.Obj
             GMTObjModel objModel = new GMTObjModel();
 
 
-            // Array slots 0, 5 and 1 are the position, texture and normal streams, matching the
-            // slots written in GrimModelFromObjModel.
-            float[][] vertArray = meshData.VertexArrays[0].getVertexDataAsFloatArray();
-            float[][] texArray = meshData.VertexArrays[5].getVertexDataAsFloatArray();
-            float[][] normArray = meshData.VertexArrays[1].getVertexDataAsFloatArray();
+            float[][] vertArray = meshData.VertexArrays[(int)Grim3d.GrimModelMeshVertexArray.GMTVA_Position].getVertexDataAsFloatArray();
+            float[][] texArray = meshData.VertexArrays[(int)Grim3d.GrimModelMeshVertexArray.GMTVA_TexCoord].getVertexDataAsFloatArray();
+            float[][] normArray = meshData.VertexArrays[(int)Grim3d.GrimModelMeshVertexArray.GMTVA_Normal].getVertexDataAsFloatArray();
 
             // Invert the Y coordinate of the GrimModel's texture coordinates when loading into OBJ model.
 
@@ -263,16 +261,14 @@ namespace GrimrockModelToolkit.FileFormats.Obj
                 int endI = startI + (seg.TriCount * 3);
                 for (int ind = startI; ind < endI; ind += 3)
                 {
-                    // These three values are the triangle's three corners, not a
-                    // position/texture/normal triple. Each corner reuses its single index for all
-                    // three attributes.
-                    uint vertexID = meshData.Indices[ind] + 1; // +1 because .obj indexes start at 1
-                    uint texID = meshData.Indices[ind+1] + 1;  //	||
-                    uint normalID = meshData.Indices[ind+2] + 1;  //||
+                    // Each corner of the triangle reuses its single index for all three attributes.
+                    uint corner1 = meshData.Indices[ind] + 1; // +1 because .obj indexes start at 1
+                    uint corner2 = meshData.Indices[ind+1] + 1;  //	||
+                    uint corner3 = meshData.Indices[ind+2] + 1;  //||
 
-                    GMTObjModelFacePoint pt1 = new GMTObjModelFacePoint(vertexID, hasTex ? vertexID : 0, hasNorm ? vertexID : 0);
-                    GMTObjModelFacePoint pt2 = new GMTObjModelFacePoint(texID, hasTex ? texID : 0, hasNorm ? texID : 0);
-                    GMTObjModelFacePoint pt3 = new GMTObjModelFacePoint(normalID, hasTex ? normalID : 0, hasNorm ? normalID : 0);
+                    GMTObjModelFacePoint pt1 = new GMTObjModelFacePoint(corner1, hasTex ? corner1 : 0, hasNorm ? corner1 : 0);
+                    GMTObjModelFacePoint pt2 = new GMTObjModelFacePoint(corner2, hasTex ? corner2 : 0, hasNorm ? corner2 : 0);
+                    GMTObjModelFacePoint pt3 = new GMTObjModelFacePoint(corner3, hasTex ? corner3 : 0, hasNorm ? corner3 : 0);
 
                     GMTObjModelFace f = new GMTObjModelFace(pt1, pt2, pt3);
                     group.Faces.Add(f);
