@@ -31,11 +31,9 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
         protected static string StringRemoveSpecialChars(string str)
         {
             StringBuilder sb = new StringBuilder();
-            char c;
 
-            foreach (char value in str)
+            foreach (char c in str)
             {
-                c = value;
                 // Keeps only ASCII letters, digits, '.', '_', '[', ']' and space. For example,
                 // "Body:Mesh#1" becomes "BodyMesh1". Distinct names can collapse to the same
                 // result.
@@ -352,7 +350,6 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                             }
 
                             // nodeMap holds every node the first pass added.
-                            GrimModelNode modelNode = outModel.Nodes[nodeMap[boneNode]];
                             Matrix4x4 boneMatrix = meshBone.OffsetMatrix;
 
                             int modelIndex = nodeMap[boneNode];
