@@ -59,7 +59,7 @@ namespace GrimrockModelToolkit
 
 
             // The list is rebuilt so it shows the new name.
-            PopuplateAnimationItemsComboBox();
+            PopulateAnimationItemsComboBox();
         }
 
         private void buttonSaveAnim_Click(object sender, EventArgs e)

@@ -164,7 +164,7 @@ namespace GrimrockModelToolkit
 
                 // Combo entries are listed in node order, so the parent index doubles as the combo
                 // index.
-                comboBoxNodeParent.SelectedIndex = (int)node.Parent;
+                comboBoxNodeParent.SelectedIndex = node.Parent;
             }
 
             if (node.MeshEntity != null && node.MeshEntity.MeshData != null)
@@ -588,10 +588,10 @@ namespace GrimrockModelToolkit
 
             // The item list is rebuilt on every change of animation, including a change to "No
             // Animation".
-            this.PopuplateAnimationItemsComboBox();
+            this.PopulateAnimationItemsComboBox();
         }
 
-        private void PopuplateAnimationItemsComboBox()
+        private void PopulateAnimationItemsComboBox()
         {
             comboBoxCurrentAnimItems.Items.Clear();
             comboBoxCurrentAnimItems.Items.Add("No Item Selected");
@@ -612,7 +612,7 @@ namespace GrimrockModelToolkit
         {
             // The slider works in tenths: a value of 15 gives a multiplier of 1.5 and the text
             // "1.50".
-            GMToolkit.Instance.TimeMultiplier = (float)trackBarAnimationSpeed.Value / 10.0f;
+            GMToolkit.Instance.TimeMultiplier = trackBarAnimationSpeed.Value / 10.0f;
 
             this.textBoxAnimationSpeed.Text = string.Format("{0:0.00}", GMToolkit.Instance.TimeMultiplier);
         }

@@ -265,8 +265,8 @@ namespace GrimrockModelToolkit
             grimVec3AnimPosTranslate.Value = new GrimVec3(0, 0, 0);
             comboBoxAnimRotateAxis.SelectedIndex = 0;
             comboBoxAnimRotatePosAxis.SelectedIndex = 0;
-            textBoxAnimRotationAmount.Text = (90).ToString();
-            textBoxAnimRotatePosAmount.Text = (90).ToString();
+            textBoxAnimRotationAmount.Text = "90";
+            textBoxAnimRotatePosAmount.Text = "90";
             comboBoxNodeRotateAxis.SelectedIndex = 0;
             //
             // Update the form's title
@@ -624,7 +624,7 @@ namespace GrimrockModelToolkit
 
             // This counts meshes already written. The first mesh keeps the chosen name, and later
             // ones get a numeric suffix.
-            int iSmc = 0;
+            int meshesWritten = 0;
             // return if they cancelled
             if (dialog.ShowDialog() != DialogResult.OK)
             {
@@ -647,16 +647,16 @@ namespace GrimrockModelToolkit
                             if (objModel != null)
                             {
                                 string strWriteFilename = dialog.FileName;
-                                if (iSmc > 0)
+                                if (meshesWritten > 0)
                                 {
                                     // Attempt to make sure we have a unique file-name by appending "_{number}" in between the file-name and its extension
-                                    strWriteFilename = Path.Combine(Path.GetDirectoryName(dialog.FileName), Path.GetFileNameWithoutExtension(dialog.FileName) + "_" + iSmc + Path.GetExtension(dialog.FileName));
+                                    strWriteFilename = Path.Combine(Path.GetDirectoryName(dialog.FileName), Path.GetFileNameWithoutExtension(dialog.FileName) + "_" + meshesWritten + Path.GetExtension(dialog.FileName));
                                 }
                                 objModel.WriteToPath(strWriteFilename);
 
                                 // The counter only advances when a file was actually written, so
                                 // the suffixes have no gaps.
-                                iSmc++;
+                                meshesWritten++;
                             }
                     }
                 }
