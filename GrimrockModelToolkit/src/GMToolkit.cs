@@ -161,7 +161,7 @@ namespace GrimrockModelToolkit
             return true;
         }
 
-        private static float[][] Array(GrimModelMeshData data, GrimModelMeshVertexArray slot)
+        private static float[][] Slot(GrimModelMeshData data, GrimModelMeshVertexArray slot)
         {
             return data.VertexArrays[(int)slot].getVertexDataAsFloatArray();
         }
@@ -184,7 +184,7 @@ namespace GrimrockModelToolkit
         {
             return EditMeshes("Recalculated Normals", delegate(GrimModelMeshData data)
             {
-                float[][] positions = Array(data, GrimModelMeshVertexArray.GMTVA_Position);
+                float[][] positions = Slot(data, GrimModelMeshVertexArray.GMTVA_Position);
                 Vector3[] sums = new Vector3[positions.Length];
                 for (int i = 0; i + 2 < data.Indices.Length; i += 3)
                 {
@@ -207,7 +207,7 @@ namespace GrimrockModelToolkit
         {
             return EditMeshes("Flipped Normals", delegate(GrimModelMeshData data)
             {
-                float[][] normals = Array(data, GrimModelMeshVertexArray.GMTVA_Normal);
+                float[][] normals = Slot(data, GrimModelMeshVertexArray.GMTVA_Normal);
                 foreach (float[] n in normals)
                 {
                     for (int i = 0; i < n.Length; i++)
@@ -229,7 +229,7 @@ namespace GrimrockModelToolkit
         {
             return EditMeshes("Flipped UVs", delegate(GrimModelMeshData data)
             {
-                float[][] uvs = Array(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
+                float[][] uvs = Slot(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
                 foreach (float[] uv in uvs)
                 {
                     uv[1] = -uv[1];
@@ -252,8 +252,8 @@ namespace GrimrockModelToolkit
                 foreach (GrimModelNode node in LoadedModel.Nodes)
                 {
                     if (node.MeshEntity != null && node.MeshEntity.MeshData != null &&
-                        (Array(node.MeshEntity.MeshData, GrimModelMeshVertexArray.GMTVA_TexCoord).Length == 0 ||
-                         Array(node.MeshEntity.MeshData, GrimModelMeshVertexArray.GMTVA_Normal).Length == 0))
+                        (Slot(node.MeshEntity.MeshData, GrimModelMeshVertexArray.GMTVA_TexCoord).Length == 0 ||
+                         Slot(node.MeshEntity.MeshData, GrimModelMeshVertexArray.GMTVA_Normal).Length == 0))
                     {
                         Logger.Instance.Error("Cannot calculate tangents: node '" + node.Name + "' has no texture coordinates or no normals.");
                         return false;
@@ -262,9 +262,9 @@ namespace GrimrockModelToolkit
             }
             return EditMeshes("Recalculated Tangents", delegate(GrimModelMeshData data)
             {
-                float[][] positions = Array(data, GrimModelMeshVertexArray.GMTVA_Position);
-                float[][] uvs = Array(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
-                float[][] normals = Array(data, GrimModelMeshVertexArray.GMTVA_Normal);
+                float[][] positions = Slot(data, GrimModelMeshVertexArray.GMTVA_Position);
+                float[][] uvs = Slot(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
+                float[][] normals = Slot(data, GrimModelMeshVertexArray.GMTVA_Normal);
                 Vector3[] tangentSums = new Vector3[positions.Length];
                 Vector3[] bitangentSums = new Vector3[positions.Length];
                 for (int i = 0; i + 2 < data.Indices.Length; i += 3)
