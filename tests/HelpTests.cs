@@ -10,14 +10,14 @@ namespace GrimrockModelToolkit.Tests
     public class HelpTests
     {
         [Fact]
-        public void J23_TheManualIsACompiledHelpFileBesideTheProgram()
+        public void TheManualIsACompiledHelpFileBesideTheProgram()
         {
             string manual = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Assets", "GMT.chm");
             Assert.Equal("ITSF", Encoding.ASCII.GetString(File.ReadAllBytes(manual), 0, 4));
         }
 
         [Fact]
-        public void J23_FindLogFileShowsTheProgramsFolderInTheExplorerStandIn()
+        public void FindLogFileShowsTheProgramsFolderInTheExplorerStandIn()
         {
             string stubs = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(stubs, "stubs", "explorer.exe")))

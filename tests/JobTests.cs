@@ -38,7 +38,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J01_StartOpensTheWindowWithViewTabsMenusAndStatus()
+        public void StartOpensTheWindowWithViewTabsMenusAndStatus()
         {
             Ui.Do(delegate
             {
@@ -51,7 +51,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J02_OpenListsTheNodesAndNamesTheFile()
+        public void OpenListsTheNodesAndNamesTheFile()
         {
             string path = Ui.OpenQuad();
             Ui.Do(delegate
@@ -63,7 +63,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J03_SaveWritesTheLoadedModel()
+        public void SaveWritesTheLoadedModel()
         {
             Ui.OpenQuad();
             string path = Path.Combine(Ui.TempDir(), "saved.model");
@@ -73,7 +73,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J04_ImportObjMakesASingleMeshModel()
+        public void ImportObjMakesASingleMeshModel()
         {
             string obj = Data.Write("quad.obj", Data.Obj);
             Ui.Do(() => Ui.Answer(() => Click("objModelToolStripMenuItem"), null, obj));
@@ -87,7 +87,7 @@ namespace GrimrockModelToolkit.Tests
         static GrimModelMeshData Quad0() { return T.LoadedModel.Nodes[0].MeshEntity.MeshData; }
 
         [Fact]
-        public void J05_ExportObjWritesOneFilePerMeshNode()
+        public void ExportObjWritesOneFilePerMeshNode()
         {
             string model = Path.Combine(Ui.TempDir(), "two.model");
             GrimModel two = Ui.QuadModel(null);
@@ -103,7 +103,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J06_AssimpImporterLoadsTheFileWithTheChosenOptions()
+        public void AssimpImporterLoadsTheFileWithTheChosenOptions()
         {
             string obj = Data.Write("assimp.obj", Data.Obj);
             Ui.Do(() => Ui.Answer(() => Click("assimpImporterToolStripMenuItem"), delegate (Form form)
@@ -121,7 +121,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J07_MaterialReplaceRenamesEverySegmentsMaterial()
+        public void MaterialReplaceRenamesEverySegmentsMaterial()
         {
             Ui.OpenQuad();
             Ui.Do(() => Ui.Answer(() => Click("materialToolStripMenuItem"), delegate (Form form)
@@ -136,7 +136,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J08_EditNodeTransformDialogAppliesAndIsReused()
+        public void EditNodeTransformDialogAppliesAndIsReused()
         {
             Ui.OpenQuad();
             Ui.Do(delegate
@@ -179,7 +179,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J09_UndoRedoRevertWithCaptions()
+        public void UndoRedoRevertWithCaptions()
         {
             Ui.OpenQuad();
             Ui.Do(delegate
@@ -203,7 +203,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J10_NodesTabEditsTheSelectedNode()
+        public void NodesTabEditsTheSelectedNode()
         {
             Ui.OpenQuad();
             Ui.Do(delegate
@@ -262,7 +262,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J11_ModelMenuRecalculatesAndFlips()
+        public void ModelMenuRecalculatesAndFlips()
         {
             Ui.OpenQuad();
             Ui.Do(delegate
@@ -281,7 +281,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J12_AnimationsLoadCreateEditAndSave()
+        public void AnimationsLoadCreateEditAndSave()
         {
             Ui.OpenQuad();
             string folder = Ui.TempDir();
@@ -316,7 +316,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J13_AnimationBatchEditsMoveTheSelectedItemsKeys()
+        public void AnimationBatchEditsMoveTheSelectedItemsKeys()
         {
             Ui.OpenQuad();
             Ui.Do(delegate
@@ -358,7 +358,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J14_PlaybackSpeedFollowsSliderAndText()
+        public void PlaybackSpeedFollowsSliderAndText()
         {
             Ui.Do(delegate
             {
@@ -373,7 +373,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J15_LightsAddRemoveAndEdit()
+        public void LightsAddRemoveAndEdit()
         {
             Ui.Do(delegate
             {
@@ -410,7 +410,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J16_SceneBackgroundModelsAndDungeonRoom()
+        public void SceneBackgroundModelsAndDungeonRoom()
         {
             AssetPack();
             string model = Path.Combine(Ui.TempDir(), "pillar.model");
@@ -439,7 +439,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J17_MaterialsTabAndLibrary()
+        public void MaterialsTabAndLibrary()
         {
             AssetPack();
             Ui.OpenQuad();
@@ -467,7 +467,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J21_SettingsDialogSavesTheFoldersAndColour()
+        public void SettingsDialogSavesTheFoldersAndColour()
         {
             string pack = Ui.TempDir();
             Settings.Default.AssetPackPath = "";
@@ -498,7 +498,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J22_AboutShowsNameAndVersion()
+        public void AboutShowsNameAndVersion()
         {
             string version = null;
             Ui.Do(() => Ui.Answer(() => Click("aboutToolStripMenuItem"), delegate (Form form)
@@ -510,7 +510,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J24_AnErrorShowsABoxAndGoesToTheLog()
+        public void AnErrorShowsABoxAndGoesToTheLog()
         {
             string log = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "console.log");
             string message = "test error " + Guid.NewGuid();

@@ -23,7 +23,7 @@ namespace GrimrockModelToolkit.Tests
         static Device Device { get { return T.DXManager.Device; } }
 
         [Fact]
-        public void J14_PlaybackPosesTheNodeByRealTimeTimesSpeed()
+        public void PlaybackPosesTheNodeByRealTimeTimesSpeed()
         {
             Ui.OpenQuad();
             GrimAnimationKeyFrame[] keys = {
@@ -84,7 +84,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J19_MiddleClickPicksTheNodeAndKeysMoveTheCamera()
+        public void MiddleClickPicksTheNodeAndKeysMoveTheCamera()
         {
             Ui.OpenQuad();
             Ui.Do(delegate
@@ -111,7 +111,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J18_RenderMenuFlagsReachTheDevice()
+        public void RenderMenuFlagsReachTheDevice()
         {
             string texture = Path.Combine(Ui.TempDir(), "wall.dds");
             Ui.OpenQuad("textured");
@@ -153,7 +153,7 @@ namespace GrimrockModelToolkit.Tests
         }
 
         [Fact]
-        public void J20_ScreenshotWritesAPngOfTheViewsSize()
+        public void ScreenshotWritesAPngOfTheViewsSize()
         {
             string path = Path.Combine(Ui.TempDir(), "shot.png");
             Size size = Size.Empty;
