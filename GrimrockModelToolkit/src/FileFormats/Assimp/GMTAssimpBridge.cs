@@ -262,23 +262,8 @@ namespace GrimrockModelToolkit.FileFormats.Assimp
                     meshData.Indices = indices.ToArray();
                     meshEntity = new GrimModelMeshEntity(meshData, null, new GrimVec3(0f, 0f, 0f), true);
 
-                    GrimVec3 min = new GrimVec3(vertexPosition[0][0], vertexPosition[0][1], vertexPosition[0][2]);
-                    GrimVec3 max = new GrimVec3(vertexPosition[0][0], vertexPosition[0][1], vertexPosition[0][2]);
-                    for (int i = 0; i < vertexPosition.Count; i++)
-                    {
-                        if (vertexPosition[i][0] < min.X) min.X = vertexPosition[i][0];
-                        if (vertexPosition[i][1] < min.Y) min.Y = vertexPosition[i][1];
-                        if (vertexPosition[i][2] < min.Z) min.Z = vertexPosition[i][2];
-                        if (vertexPosition[i][0] > max.X) max.X = vertexPosition[i][0];
-                        if (vertexPosition[i][1] > max.Y) max.Y = vertexPosition[i][1];
-                        if (vertexPosition[i][2] > max.Z) max.Z = vertexPosition[i][2];
-                    }
-                    meshData.BoundMin = min;
-                    meshData.BoundMax = max;
-                    meshData.BoundCenter = new GrimVec3((min.X + max.X) * 0.5f, (min.Y + max.Y) * 0.5f, (min.Z + max.Z) * 0.5f);
-                    // The radius reaches from the center to a corner of the box, so the sphere
-                    // holds every vertex.
-                    meshData.BoundRadius = new GrimVec3(max.X - min.X, max.Y - min.Y, max.Z - min.Z).Length() * 0.5f;
+                    // The box, center and radius come from the positions just written.
+                    meshData.CalculateBoundingData();
                 }
 
                 GrimModelNode newNode = new GrimModelNode(StringRemoveSpecialChars(node.Name), newNodeTransform, newNodeParentIndex, meshEntity);
