@@ -119,11 +119,11 @@ namespace GrimrockModelToolkit
 
         public DXModelMesh(Device device, GrimModelMeshData data, List<GrimMaterial> materials)
         {
-            float[][] positions = Slot(data, GrimModelMeshVertexArray.GMTVA_Position);
-            float[][] normals = Slot(data, GrimModelMeshVertexArray.GMTVA_Normal);
-            float[][] uvs = Slot(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
-            float[][] boneIndices = Slot(data, GrimModelMeshVertexArray.GMTVA_BoneIndices);
-            float[][] boneWeights = Slot(data, GrimModelMeshVertexArray.GMTVA_BoneWeights);
+            float[][] positions = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_Position);
+            float[][] normals = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_Normal);
+            float[][] uvs = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
+            float[][] boneIndices = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_BoneIndices);
+            float[][] boneWeights = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_BoneWeights);
 
             Vertices = new VertexPositionBlendNormalTextured[data.NumVertices];
             for (int i = 0; i < Vertices.Length; i++)
@@ -165,11 +165,6 @@ namespace GrimrockModelToolkit
                 dxSegment.Count = segment.TriCount;
                 Segments.Add(dxSegment);
             }
-        }
-
-        private static float[][] Slot(GrimModelMeshData data, GrimModelMeshVertexArray slot)
-        {
-            return data.VertexArrays[(int)slot].getVertexDataAsFloatArray();
         }
 
         public void Dispose()

@@ -161,11 +161,6 @@ namespace GrimrockModelToolkit
             return true;
         }
 
-        private static float[][] Slot(GrimModelMeshData data, GrimModelMeshVertexArray slot)
-        {
-            return data.VertexArrays[(int)slot].getVertexDataAsFloatArray();
-        }
-
         private static Vector3 V3(float[] v)
         {
             return new Vector3(v[0], v[1], v[2]);
@@ -184,7 +179,7 @@ namespace GrimrockModelToolkit
         {
             return EditMeshes("Recalculated Normals", delegate(GrimModelMeshData data)
             {
-                float[][] positions = Slot(data, GrimModelMeshVertexArray.GMTVA_Position);
+                float[][] positions = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_Position);
                 Vector3[] sums = new Vector3[positions.Length];
                 for (int i = 0; i + 2 < data.Indices.Length; i += 3)
                 {
@@ -207,7 +202,7 @@ namespace GrimrockModelToolkit
         {
             return EditMeshes("Flipped Normals", delegate(GrimModelMeshData data)
             {
-                float[][] normals = Slot(data, GrimModelMeshVertexArray.GMTVA_Normal);
+                float[][] normals = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_Normal);
                 foreach (float[] n in normals)
                 {
                     for (int i = 0; i < n.Length; i++)
@@ -229,7 +224,7 @@ namespace GrimrockModelToolkit
         {
             return EditMeshes("Flipped UVs", delegate(GrimModelMeshData data)
             {
-                float[][] uvs = Slot(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
+                float[][] uvs = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
                 foreach (float[] uv in uvs)
                 {
                     uv[1] = -uv[1];
@@ -252,8 +247,8 @@ namespace GrimrockModelToolkit
                 foreach (GrimModelNode node in LoadedModel.Nodes)
                 {
                     if (node.MeshEntity != null && node.MeshEntity.MeshData != null &&
-                        (Slot(node.MeshEntity.MeshData, GrimModelMeshVertexArray.GMTVA_TexCoord).Length == 0 ||
-                         Slot(node.MeshEntity.MeshData, GrimModelMeshVertexArray.GMTVA_Normal).Length == 0))
+                        (GMUtils.VertexSlot(node.MeshEntity.MeshData, GrimModelMeshVertexArray.GMTVA_TexCoord).Length == 0 ||
+                         GMUtils.VertexSlot(node.MeshEntity.MeshData, GrimModelMeshVertexArray.GMTVA_Normal).Length == 0))
                     {
                         Logger.Instance.Error("Cannot calculate tangents: node '" + node.Name + "' has no texture coordinates or no normals.");
                         return false;
@@ -262,9 +257,9 @@ namespace GrimrockModelToolkit
             }
             return EditMeshes("Recalculated Tangents", delegate(GrimModelMeshData data)
             {
-                float[][] positions = Slot(data, GrimModelMeshVertexArray.GMTVA_Position);
-                float[][] uvs = Slot(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
-                float[][] normals = Slot(data, GrimModelMeshVertexArray.GMTVA_Normal);
+                float[][] positions = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_Position);
+                float[][] uvs = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_TexCoord);
+                float[][] normals = GMUtils.VertexSlot(data, GrimModelMeshVertexArray.GMTVA_Normal);
                 Vector3[] tangentSums = new Vector3[positions.Length];
                 Vector3[] bitangentSums = new Vector3[positions.Length];
                 for (int i = 0; i + 2 < data.Indices.Length; i += 3)

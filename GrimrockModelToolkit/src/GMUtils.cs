@@ -14,6 +14,14 @@ namespace GrimrockModelToolkit
             float value;
             return float.TryParse(text, out value) ? value : fallback;
         }
+
+        /// <summary>
+        /// One slot of a mesh's vertex arrays, a float array per vertex; empty for an unused slot.
+        /// </summary>
+        public static float[][] VertexSlot(GrimModelMeshData data, GrimModelMeshVertexArray slot)
+        {
+            return data.VertexArrays[(int)slot].getVertexDataAsFloatArray();
+        }
     }
 
     /// <summary>
